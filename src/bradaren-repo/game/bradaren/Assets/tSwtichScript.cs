@@ -1,0 +1,27 @@
+using UnityEngine;
+
+[System.Serializable]
+public class tSwtichScript : MonoBehaviour
+{
+
+    public  tSwtichScript()
+    {
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void OnCollisionEnter(Collision c)
+    {
+        if (c.gameObject.tag == "Player")
+        {
+            renderer.material.color = Color.grey;
+            Destroy(collider);
+        }
+    }
+}

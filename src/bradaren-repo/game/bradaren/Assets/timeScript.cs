@@ -1,0 +1,53 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public class timeScript : MonoBehaviour
+{
+
+    public float time;
+    public GameObject[] Times;
+    public bool stopTime;
+    public GUISkin mySkin;
+
+    public  timeScript()
+    {
+    }
+
+    public virtual void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        timeTime();
+        checkForTimes();
+    }
+
+    public virtual void OnGUI()
+    {
+        GUI.Label(new Rect(20, 20, 100, 20), string.Empty + Mathf.Round(time / 60) + "s");
+    }
+
+    public virtual void timeTime()
+    {
+        if (stopTime == false)
+        {
+            time += 1f;
+        }
+    }
+
+    public virtual void checkForTimes()
+    {
+        Times = GameObject.FindGameObjectsWithTag("Time");
+        if (Times.Length > 1)
+        {
+            Destroy(GameObject.FindGameObjectWithTag("Time"));
+        }
+    }
+}
