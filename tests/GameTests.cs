@@ -139,18 +139,24 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void TimerCountsFramesShowsSecondsAndOnlyOneOutlivesTheLoads()
+    public void TimerCountsElapsedTimeShowsSecondsAndOnlyOneOutlivesTheLoads()
     {
         Program.Load(1);
         timeScript timer = Script<timeScript>("Time");
         Program.Play("90");
         Assert.Equal(90, timer.time);
         Assert.Contains("2s", GUI.shown);
+        Time.deltaTime = 1f / 30;
+        Program.Play("45");
+        Time.deltaTime = 1f / 60;
+        Assert.Equal(180, timer.time, 3);
         Program.Load(2);
         Program.Load(1);
+        // The engine finds objects in no set order: here the timer that was kept is found first.
+        GameObject.scene.Reverse();
         Program.Play("");
         Assert.Equal(new[] { timer.gameObject }, GameObject.FindGameObjectsWithTag("Time"));
-        Assert.Equal(91, timer.time);
+        Assert.Equal(181, timer.time, 3);
     }
 
     [Fact]
@@ -187,6 +193,7 @@ public class GameTests : IDisposable
     public void ScoreCheckSendsABetterTimeToTheNameEntry(float seconds, int type, int level)
     {
         ReachTheLastDoor(seconds);
+        Assert.Null(GameObject.Find("Time"));
         Assert.Equal(type, Script<CheckScoreScript>("GUIInGame").type);
         Assert.Equal(level, Application.loadedLevel);
     }

@@ -58,6 +58,7 @@ public class CheckScoreScript : MonoBehaviour
         else
         {
             Debug.Log("HAZIN");
+            Destroy(timeObject);
             Application.LoadLevel(0);
         }
     }

@@ -38,16 +38,16 @@ public class timeScript : MonoBehaviour
     {
         if (stopTime == false)
         {
-            time += 1f;
+            time += Time.deltaTime * 60;
         }
     }
 
     public virtual void checkForTimes()
     {
         Times = GameObject.FindGameObjectsWithTag("Time");
-        if (Times.Length > 1)
+        if (Times.Length > 1 && time < ((timeScript) Times[Times[0] == gameObject ? 1 : 0].GetComponent(typeof(timeScript))).time)
         {
-            Destroy(GameObject.FindGameObjectWithTag("Time"));
+            Destroy(gameObject);
         }
     }
 }
