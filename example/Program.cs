@@ -170,7 +170,7 @@ public class Program
         Make("Ball", "Enemy", typeof(AIScript), typeof(Rigidbody), typeof(Renderer), typeof(Collider));
         Make("Spike", "Spike", typeof(Collider));
         Make("gSwitch", "gSwitch", typeof(Collider));
-        Make("tSwitch", "tSwitch", typeof(tSwtichScript), typeof(Renderer), typeof(Collider));
+        Make("tSwitch", "tSwitch", typeof(tSwitchScript), typeof(Renderer), typeof(Collider));
         ((BackgroundScript) Make("Background", "Untagged", typeof(BackgroundScript)).GetComponent(typeof(BackgroundScript))).rSpeed = 0.5f;
         if (level == 1)
         {

@@ -1,10 +1,10 @@
 using UnityEngine;
 
 [System.Serializable]
-public class tSwtichScript : MonoBehaviour
+public class tSwitchScript : MonoBehaviour
 {
 
-    public  tSwtichScript()
+    public  tSwitchScript()
     {
     }
 
