@@ -14,7 +14,7 @@ public class PlayerScript : MonoBehaviour
     private bool canInput = true;
     private bool updateSprites = true;
     private bool isDead;
-    private GameObject @object;
+    private GameObject cameraObject;
     private GameObject timeObject;
     public GameObject[] dBalls;
 
@@ -182,51 +182,51 @@ public class PlayerScript : MonoBehaviour
 
     public virtual void deathAnim()
     {
-        @object = GameObject.Find("Main Camera");
+        cameraObject = GameObject.Find("Main Camera");
         if (isDead == true)
         {
-            ((counterScript) @object.GetComponent(typeof(counterScript))).working = true;
+            ((counterScript) cameraObject.GetComponent(typeof(counterScript))).working = true;
             renderer.material.color = Color.red;
-            if (((counterScript) @object.GetComponent(typeof(counterScript))).currentTick > 0 &&
-                ((counterScript) @object.GetComponent(typeof(counterScript))).currentTick < 30)
+            if (((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick > 0 &&
+                ((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick < 30)
             {
                 int a = 0;
                 Color c = renderer.material.color;
                 c.a = a;
                 renderer.material.color = c;
-                Debug.Log(((counterScript) @object.GetComponent(typeof(counterScript))).currentTick);
+                Debug.Log(((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick);
             }
-            if (((counterScript) @object.GetComponent(typeof(counterScript))).currentTick > 40 &&
-                ((counterScript) @object.GetComponent(typeof(counterScript))).currentTick < 60)
+            if (((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick > 40 &&
+                ((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick < 60)
             {
                 int a = 1;
                 Color c = renderer.material.color;
                 c.a = a;
                 renderer.material.color = c;
-                Debug.Log(((counterScript) @object.GetComponent(typeof(counterScript))).currentTick);
+                Debug.Log(((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick);
             }
-            if (((counterScript) @object.GetComponent(typeof(counterScript))).currentTick > 70 &&
-                ((counterScript) @object.GetComponent(typeof(counterScript))).currentTick < 90)
+            if (((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick > 70 &&
+                ((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick < 90)
             {
                 int a = 0;
                 Color c = renderer.material.color;
                 c.a = a;
                 renderer.material.color = c;
-                Debug.Log(((counterScript) @object.GetComponent(typeof(counterScript))).currentTick);
+                Debug.Log(((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick);
             }
-            if (((counterScript) @object.GetComponent(typeof(counterScript))).currentTick > 100 &&
-                ((counterScript) @object.GetComponent(typeof(counterScript))).currentTick < 140)
+            if (((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick > 100 &&
+                ((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick < 140)
             {
                 int a = 1;
                 Color c = renderer.material.color;
                 c.a = a;
                 renderer.material.color = c;
-                Debug.Log(((counterScript) @object.GetComponent(typeof(counterScript))).currentTick);
+                Debug.Log(((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick);
             }
-            if (((counterScript) @object.GetComponent(typeof(counterScript))).currentTick == 150)
+            if (((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick == 150)
             {
                 Destroy(gameObject);
-                Debug.Log(((counterScript) @object.GetComponent(typeof(counterScript))).currentTick);
+                Debug.Log(((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick);
             }
         }
     }
