@@ -190,36 +190,32 @@ public class PlayerScript : MonoBehaviour
             if (((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick > 0 &&
                 ((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick < 30)
             {
-                int a = 0;
                 Color c = renderer.material.color;
-                c.a = a;
+                c.a = 0;
                 renderer.material.color = c;
                 Debug.Log(((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick);
             }
             if (((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick > 40 &&
                 ((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick < 60)
             {
-                int a = 1;
                 Color c = renderer.material.color;
-                c.a = a;
+                c.a = 1;
                 renderer.material.color = c;
                 Debug.Log(((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick);
             }
             if (((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick > 70 &&
                 ((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick < 90)
             {
-                int a = 0;
                 Color c = renderer.material.color;
-                c.a = a;
+                c.a = 0;
                 renderer.material.color = c;
                 Debug.Log(((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick);
             }
             if (((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick > 100 &&
                 ((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick < 140)
             {
-                int a = 1;
                 Color c = renderer.material.color;
-                c.a = a;
+                c.a = 1;
                 renderer.material.color = c;
                 Debug.Log(((counterScript) cameraObject.GetComponent(typeof(counterScript))).currentTick);
             }
